@@ -1,0 +1,2 @@
+<%@ Page Inherits="Default2" %>
+<html><body><div id="n" runat="server"></div></body></html>

@@ -1,0 +1,2 @@
+<%@ Page Inherits="Default3" %>
+<html><body><div id="art" runat="server"></div></body></html>

@@ -32,19 +32,19 @@ public class Default2 : System.Web.UI.Page, IRequiresSessionState
   protected void Page_Load(object sender, EventArgs e)
   {
     string sqlString = "server=.;uid=mirilor_admin;pwd=<password>;database=mirilor_news";
+    string txt = "";
     using (SqlConnection conn = new SqlConnection(sqlString))
     {
       conn.Open();
       SqlCommand sqlcmd = new SqlCommand("select id,title from articles", conn);
       using (var reader = sqlcmd.ExecuteReader())
       {
-        string txt = "";
         while (reader.Read())
         {
           txt = txt + "<a href=\"default3.aspx?x=" + HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(Convert.ToString(reader["id"]))) + "\">" + HttpUtility.HtmlEncode(Convert.ToString(reader["title"])) + "</a>  &nbsp;&nbsp;&nbsp;";
         }
-        n.InnerHtml = "<marquee  id=news onmouseover=news.stop(); onmouseout=news.start();>" + txt + "</marquee>";
       }
     }
+    n.InnerHtml = "<marquee  id=news onmouseover=news.stop(); onmouseout=news.start();>" + txt + "</marquee>";
   }
 }
